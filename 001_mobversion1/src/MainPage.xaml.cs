@@ -1,0 +1,187 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Microsoft.Phone.Controls;
+using System.Data.Linq;
+using System.Windows.Resources;
+using mobversion1;
+
+namespace mobversion1
+{
+    public partial class MainPage : PhoneApplicationPage
+    {
+        
+        // Constructor
+        public MainPage()
+        {
+            InitializeComponent();
+
+            // This runs before Loaded, so the database exists and is seeded before any page that
+            // reads it is shown.
+            CreateDatabases(); 
+
+            Loaded += MainPage_Loaded;
+            
+        }
+
+        private void MainPage_Loaded(object sender, RoutedEventArgs e)
+        {            
+            // The main page only bootstraps the database and then moves straight to the login
+            // page.
+            NavigationService.Navigate(new Uri("/Views/LoginPage.xaml", UriKind.Relative));
+        }
+
+        DataContentMaster _masterDataDB;
+        DataContentMaster db;
+
+        private void CreateDatabases()
+        {
+            // This stays true only when the database was created in this call, which is the
+            // condition for seeding.
+            bool createData = false;
+
+            // This connection string is the same value as DataContentMaster.DBConnectionString, so
+            // both contexts open one file.
+            db = new DataContentMaster("Data Source=isostore:/VaccinationOnTheRoadDatabase.sdf");
+            using (db)
+            {
+                    // The database is deleted first, so DatabaseExists is always false here. Every
+                    // construction of MainPage recreates and reseeds it, and earlier records are
+                    // lost.
+                    db.DeleteDatabase();
+
+                    if (!db.DatabaseExists())
+                    {
+                        db.CreateDatabase();
+                        createData = true;
+                    }
+            }
+            // The seeding context is opened only after the using block has disposed the one that
+            // created the file.
+            _masterDataDB = new DataContentMaster(DataContentMaster.DBConnectionString);
+            DataContext = this;
+
+            if (createData)
+            {
+                PopulateDatabases();
+            }
+            
+        }
+
+        private void PopulateDatabases()
+        {
+
+            // This seeds a user with empty name and password, so a login with both fields empty
+            // matches a row.
+            UserData nullUser = new UserData()
+            {
+                PassWord = "",
+                UserName = ""
+            };
+
+            UserData testisUser = new UserData()
+            {
+                PassWord = "asd",
+                UserName = "asd"
+            };
+
+            // Save data
+            _masterDataDB.User.InsertOnSubmit(testisUser);
+            _masterDataDB.User.InsertOnSubmit(nullUser);
+
+            // LocationID values 1 to 3 are plain integers, with no foreign key. They match the
+            // seeded locations only if the identity column numbers those rows 1, 2 and 3.
+            PersonData person1 = new PersonData()
+            {
+                FirstName = "John",
+                LastName = "Doe",
+                DOB = "12/12/1993",
+                Address = "Example Street 10",
+                LocationID = 1,
+                PolioVaccination = false,
+                Image = "images/face80x120.png"
+            };
+
+            PersonData person2 = new PersonData()
+            {
+                FirstName = "Alex",
+                LastName = "Sample",
+                DOB = "12/12/1993",
+                Address = "Sample Road 10",
+                LocationID = 2,
+                PolioVaccination = false,
+                Image = "images/face80x120.png"
+            };
+
+            PersonData person3 = new PersonData()
+            {
+                FirstName = "Jane",
+                LastName = "Roe",
+                DOB = "12/12/1993",
+                Address = "Demo Lane 7",
+                LocationID = 3,
+                PolioVaccination = false,
+                Image = "images/face80x120.png"
+            };
+
+            // Save data
+            _masterDataDB.PersonItems.InsertOnSubmit(person1);
+            _masterDataDB.PersonItems.InsertOnSubmit(person2);
+            _masterDataDB.PersonItems.InsertOnSubmit(person3);
+
+
+            // The variable names do not match the cities they hold. Only City and Country are
+            // stored.
+            Locations locDL = new Locations()
+            {
+                City = "Lappeenranta",
+                Country = "Finland"
+            };
+
+            Locations locUK = new Locations()
+            {
+                City = "Berlin",
+                Country = "Germany"
+            };
+
+            Locations locFI = new Locations()
+            {
+                City = "Tokyo",
+                Country = "Japan"
+            };
+
+            // Save data
+            _masterDataDB.LocationsItems.InsertOnSubmit(locDL);
+            _masterDataDB.LocationsItems.InsertOnSubmit(locUK);
+            _masterDataDB.LocationsItems.InsertOnSubmit(locFI);
+
+            FamilyData sampleFamily = new FamilyData()
+            {
+                FamilyItemName = "Samplefamily"
+            };
+
+            // Save data
+            _masterDataDB.FamilyItems.InsertOnSubmit(sampleFamily);
+
+            // One SubmitChanges writes users, people, locations and the family together. Identity
+            // keys are assigned at this point.
+            _masterDataDB.SubmitChanges();
+
+            var famResult = from FamilyData fd in _masterDataDB.FamilyItems select fd;
+
+           
+            
+            // This read-back only echoes family names to the console and changes nothing.
+            foreach (FamilyData fd in famResult)
+            {
+                Console.Out.WriteLine(fd.FamilyItemName);
+            }
+
+
+        }
+        
+    }
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using System.ServiceModel;
+
+namespace PhoneService
+{
+    [ServiceContract]
+    public interface IService1
+    {
+
+        [OperationContract]
+        List<Victim> getVictims();
+
+        [OperationContract]
+        void SaveVictimInfo(Victim vic);
+    }
+}
