@@ -33,6 +33,38 @@ namespace mobversion1
         public Table<Locations> LocationsItems;
     }
 
+    //--UserData--//
+
+    [Table]
+    public class UserData
+    {
+        private int _userId;
+        private string _userName;
+        private string _passWord;
+
+        [Column(IsPrimaryKey = true, IsDbGenerated = true, DbType = "INT NOT NULL Identity",
+                   CanBeNull = false, AutoSync = AutoSync.OnInsert)]
+        public int UserId
+        {
+            get { return _userId; }
+            set { if (_userId != value) { _userId = value; } }
+        }
+
+        [Column]
+        public string UserName
+        {
+            get { return _userName; }
+            set { if (_userName != value) { _userName = value; } }
+        }
+
+        [Column]
+        public string PassWord
+        {
+            get { return _passWord; }
+            set { if (_passWord != value) { _passWord = value; } }
+        }
+    }
+
     // ---FamilyData ---//
     [Table()]
     public class FamilyData
