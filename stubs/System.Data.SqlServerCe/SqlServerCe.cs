@@ -17,16 +17,6 @@ namespace System.Data.SqlServerCe
         {
             return new SqlCeConnection();
         }
-
-        public override DbCommand CreateCommand()
-        {
-            return new SqlCeCommand();
-        }
-
-        public override DbParameter CreateParameter()
-        {
-            return Sqlite.CreateParameter();
-        }
     }
 
     public sealed class SqlCeConnection : DbConnection
