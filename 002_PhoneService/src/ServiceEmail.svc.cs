@@ -1,3 +1,5 @@
+using System.Configuration;
+using System.Linq;
 using System.Net.Mail;
 using System.ServiceModel;
 using System.ServiceModel.Activation;
@@ -14,7 +16,14 @@ namespace PhoneService
             bool retValue = false;
             try
             {
-                MailMessage msg = new MailMessage(emailMessage.From, emailMessage.To);
+                // Mail goes only to the addresses in Web.config's MailRecipients, from the service's
+                // own address (MailFrom), with the caller's address to reply to.
+                if (!ConfigurationManager.AppSettings["MailRecipients"].Split(',').Contains(emailMessage.To))
+                {
+                    return false;
+                }
+                MailMessage msg = new MailMessage(ConfigurationManager.AppSettings["MailFrom"], emailMessage.To);
+                msg.ReplyToList.Add(emailMessage.From);
                 msg.Subject = emailMessage.Subject;
                 msg.Body = emailMessage.Body;
 

@@ -96,8 +96,9 @@ namespace PhoneService.Tests
             return result.Element("SendEmailResult")!.Value;
         }
 
+        // The office's address and the service's own are appSettings in Web.config.
         [Fact]
-        public async Task SendEmailSendsAGoodMessageAndRefusesAnEmptyAddress()
+        public async Task SendEmailSendsToTheOfficeAndRefusesOtherAddresses()
         {
             using var smtp = SimpleSmtpServer.Start(SmtpPort);
 
@@ -105,10 +106,13 @@ namespace PhoneService.Tests
             Assert.Equal(1, smtp.ReceivedEmailCount);
             var mail = smtp.ReceivedEmail[0];
             Assert.Equal("office@example.org", mail.ToAddresses.Single().Address);
+            Assert.Equal("phoneservice@example.org", mail.FromAddress.Address);
+            Assert.Contains("field@example.org", mail.Headers["Reply-To"]);
             Assert.Equal("Weekly report", mail.Subject);
             Assert.Equal("Two new cases in Kisumu.", mail.MessageParts[0].BodyData.Trim());
 
             Assert.Equal("false", await SendEmail(""));
+            Assert.Equal("false", await SendEmail("someone@elsewhere.example"));
             Assert.Equal(1, smtp.ReceivedEmailCount);
         }
     }
