@@ -22,13 +22,15 @@ namespace PhoneService
                 {
                     return false;
                 }
-                MailMessage msg = new MailMessage(ConfigurationManager.AppSettings["MailFrom"], emailMessage.To);
-                msg.ReplyToList.Add(emailMessage.From);
-                msg.Subject = emailMessage.Subject;
-                msg.Body = emailMessage.Body;
+                using (MailMessage msg = new MailMessage(ConfigurationManager.AppSettings["MailFrom"], emailMessage.To))
+                using (SmtpClient SmtpServer = new SmtpClient())
+                {
+                    msg.ReplyToList.Add(emailMessage.From);
+                    msg.Subject = emailMessage.Subject;
+                    msg.Body = emailMessage.Body;
 
-                SmtpClient SmtpServer = new SmtpClient();
-                SmtpServer.Send(msg);
+                    SmtpServer.Send(msg);
+                }
                 retValue = true;
             }
             catch
