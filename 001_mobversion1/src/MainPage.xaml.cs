@@ -48,11 +48,8 @@ namespace mobversion1
             db = new DataContentMaster("Data Source=isostore:/VaccinationOnTheRoadDatabase.sdf");
             using (db)
             {
-                    // The database is deleted first, so DatabaseExists is always false here. Every
-                    // construction of MainPage recreates and reseeds it, and earlier records are
-                    // lost.
-                    db.DeleteDatabase();
-
+                    // The database is created and seeded only when it is missing, so records kept
+                    // at earlier starts stay.
                     if (!db.DatabaseExists())
                     {
                         db.CreateDatabase();
