@@ -53,12 +53,12 @@ namespace mobversion1.Views
             }
             else
             {
-                // Gender code is 0 when male is checked and 1 otherwise. The PersonData.Gender
-                // setter only accepts 1 or 2.
-                int gender = 0; // if male
+                // Gender code is 1 when male is checked and 2 otherwise, the two values that the
+                // PersonData.Gender setter accepts.
+                int gender = 1; // if male
                 if (male_radiobutton.IsChecked == false)
                 {
-                    gender = 1;
+                    gender = 2;
                 }
 
                 // Now create the actual person object
