@@ -183,6 +183,8 @@ namespace mobversion1.Views
             if(canvas.Visibility == Visibility.Visible)
             {
                 canvas.Visibility = Visibility.Collapsed;
+                // Clearing the selection lets a tap on the same person open the panel again.
+                listBox1.SelectedIndex = -1;
                 // While the detail panel is open, the back key only closes it, and cancelling
                 // stops the page from navigating back.
                 e.Cancel = true;
