@@ -31,7 +31,9 @@ namespace mobversion1.Views
 
         private void Page_Loaded(object sender, RoutedEventArgs e)
         {
-            // Load Locations data-content
+            // Load Locations data-content, releasing the context of an earlier load first
+            if (db != null)
+                db.Dispose();
             db = new DataContentMaster(DataContentMaster.DBConnectionString);
 
             // The query is deferred. The picker enumerates the location table when it binds, so it
@@ -78,7 +80,8 @@ namespace mobversion1.Views
                     PolioVaccination = (bool)polio_checkbox.IsChecked
                 };
 
-                // Store person to DB
+                // Store person to DB, releasing the context that loaded the picker first
+                db.Dispose();
                 db = new DataContentMaster(DataContentMaster.DBConnectionString);
                 // A fresh context is opened for the write, separate from the one that loaded the
                 // picker items. The Locations entity is only read here for its id.
