@@ -23,10 +23,13 @@ namespace System.Data.SqlServerCe
     {
         internal readonly DbConnection Inner = SqlCeProviderFactory.Sqlite.CreateConnection();
 
+        // Under Mono's ASP.NET, LINQ to SQL at times finds a stray ambient System.Transactions
+        // transaction that nothing commits. The SQLite connection takes no part in it (it would
+        // hold the changes and lock the file), so each save commits on its own.
         public override string ConnectionString
         {
             get { return Inner.ConnectionString; }
-            set { Inner.ConnectionString = value; }
+            set { Inner.ConnectionString = new DbConnectionStringBuilder { ConnectionString = value, ["Enlist"] = false }.ConnectionString; }
         }
 
         public override string Database { get { return Inner.Database; } }
@@ -47,6 +50,10 @@ namespace System.Data.SqlServerCe
         public override void ChangeDatabase(string databaseName)
         {
             Inner.ChangeDatabase(databaseName);
+        }
+
+        public override void EnlistTransaction(Transactions.Transaction transaction)
+        {
         }
 
         protected override DbTransaction BeginDbTransaction(IsolationLevel isolationLevel)
