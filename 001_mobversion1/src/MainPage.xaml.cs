@@ -35,7 +35,6 @@ namespace mobversion1
         }
 
         DataContentMaster _masterDataDB;
-        DataContentMaster db;
 
         private void CreateDatabases()
         {
@@ -43,10 +42,7 @@ namespace mobversion1
             // condition for seeding.
             bool createData = false;
 
-            // This connection string is the same value as DataContentMaster.DBConnectionString, so
-            // both contexts open one file.
-            db = new DataContentMaster("Data Source=isostore:/VaccinationOnTheRoadDatabase.sdf");
-            using (db)
+            using (DataContentMaster db = new DataContentMaster(DataContentMaster.DBConnectionString))
             {
                     // The database is created and seeded only when it is missing, so records kept
                     // at earlier starts stay.
