@@ -75,14 +75,14 @@ namespace mobversion1
                 UserName = ""
             };
 
-            UserData testisUser = new UserData()
+            UserData testUser = new UserData()
             {
                 PassWord = "asd",
                 UserName = "asd"
             };
 
             // Save data
-            _masterDataDB.User.InsertOnSubmit(testisUser);
+            _masterDataDB.User.InsertOnSubmit(testUser);
             _masterDataDB.User.InsertOnSubmit(nullUser);
 
             // LocationID values 1 to 3 are plain integers, with no foreign key. They match the
@@ -126,30 +126,28 @@ namespace mobversion1
             _masterDataDB.PersonItems.InsertOnSubmit(person3);
 
 
-            // The variable names do not match the cities they hold. Only City and Country are
-            // stored.
-            Locations locDL = new Locations()
+            Locations locFI = new Locations()
             {
                 City = "Lappeenranta",
                 Country = "Finland"
             };
 
-            Locations locUK = new Locations()
+            Locations locDE = new Locations()
             {
                 City = "Berlin",
                 Country = "Germany"
             };
 
-            Locations locFI = new Locations()
+            Locations locJP = new Locations()
             {
                 City = "Tokyo",
                 Country = "Japan"
             };
 
             // Save data
-            _masterDataDB.LocationsItems.InsertOnSubmit(locDL);
-            _masterDataDB.LocationsItems.InsertOnSubmit(locUK);
             _masterDataDB.LocationsItems.InsertOnSubmit(locFI);
+            _masterDataDB.LocationsItems.InsertOnSubmit(locDE);
+            _masterDataDB.LocationsItems.InsertOnSubmit(locJP);
 
             FamilyData sampleFamily = new FamilyData()
             {
