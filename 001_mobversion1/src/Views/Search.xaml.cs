@@ -96,7 +96,7 @@ namespace mobversion1.Views
             {
                 // The inner join leaves out people whose LocationID matches no location. The query
                 // is deferred and only runs when the list box enumerates it.
-                result = from users in db.PersonItems.Cast<PersonData>()
+                result = from users in db.PersonItems
                          join locs in db.LocationsItems on users.LocationID equals locs.LocationId
                          where users.Address == address_textbox.Text
                          select new UserToListbox
@@ -106,7 +106,7 @@ namespace mobversion1.Views
                              PolioVaccination = users.PolioVaccination == true ? "yes" : "no",
                              Image = users.Image,
                              Address = users.Address,
-                             DoB = users.DOB.ToString(),
+                             DoB = users.DOB,
                              City = locs.City,
                              Country = locs.Country
                          };
@@ -116,7 +116,7 @@ namespace mobversion1.Views
             }
             else if (city_textbox.Text.Length > 0)
             {
-                result = from users in db.PersonItems.Cast<PersonData>()
+                result = from users in db.PersonItems
                          join locs in db.LocationsItems on users.LocationID equals locs.LocationId
                          where locs.City == city_textbox.Text
                          select new UserToListbox
@@ -126,7 +126,7 @@ namespace mobversion1.Views
                              PolioVaccination = users.PolioVaccination == true ? "yes" : "no",
                              Image = users.Image,
                              Address = users.Address,
-                             DoB = users.DOB.ToString(),
+                             DoB = users.DOB,
                              City = locs.City,
                              Country = locs.Country
                          };
@@ -135,7 +135,7 @@ namespace mobversion1.Views
             }
             else
             {
-                result = from users in db.PersonItems.Cast<PersonData>()
+                result = from users in db.PersonItems
                          join locs in db.LocationsItems on users.LocationID equals locs.LocationId
                          select new UserToListbox
                          {
@@ -144,7 +144,7 @@ namespace mobversion1.Views
                              PolioVaccination = users.PolioVaccination == true ? "Yes" : "No",
                              Image = users.Image,
                              Address = users.Address,
-                             DoB = users.DOB.ToString(),
+                             DoB = users.DOB,
                              City = locs.City,
                              Country = locs.Country
                          };
@@ -197,11 +197,11 @@ namespace mobversion1.Views
             // has been selected.
             UserToListbox utlb = (UserToListbox)listBox1.SelectedItem;
 
-            IQueryable<PersonData> currPerson = from pd in db.PersonItems.Cast<PersonData>()
+            IQueryable<PersonData> currPerson = from pd in db.PersonItems
                                                 where pd.UserItemId == utlb.ID
                                                 select pd;
 
-            PersonData individual = currPerson.FirstOrDefault<PersonData>();
+            PersonData individual = currPerson.FirstOrDefault();
             // Since the entity is tracked by db, this change is written to the database by
             // SubmitChanges.
             individual.PolioVaccination = true;
