@@ -8,16 +8,16 @@ namespace PhoneService
     {
         public List<Victim> getVictims()
         {
-            PhoneDataClassDataContext libDC = new PhoneDataClassDataContext();
-            var vic = from Victim in libDC.Victims
-                      select Victim;
+            PhoneDataClassDataContext phoneDC = new PhoneDataClassDataContext();
+            var vic = from victim in phoneDC.Victims
+                      select victim;
             return vic.ToList();
         }
         public void SaveVictimInfo(Victim victim)
         {
-            PhoneDataClassDataContext libDC = new PhoneDataClassDataContext();
-            libDC.Victims.InsertOnSubmit(victim);
-            libDC.SubmitChanges();
+            PhoneDataClassDataContext phoneDC = new PhoneDataClassDataContext();
+            phoneDC.Victims.InsertOnSubmit(victim);
+            phoneDC.SubmitChanges();
         }
     }
 }
